@@ -19,6 +19,7 @@ public static class EventManager {
 	public static void unsubscribe(GameEvent eventName, Handler handler) {
 		if (events.ContainsKey(eventName)) {
 			events[eventName] -= handler;
+			if (events[eventName] == null) events.Remove(eventName);
 		}
 	}
 

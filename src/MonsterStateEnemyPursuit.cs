@@ -54,7 +54,7 @@ public class MonsterStateEnemyPursuit : StateBehaviour {
 	}
 
 	void SetNextMonsterPoint() {
-		pointIndex = Random.Range(0, monsterPoints.Length - 1);
+		pointIndex = Random.Range(0, monsterPoints.Length);
 		controller.SetLookTarget( monsterPoints[pointIndex]);
 	}
 
